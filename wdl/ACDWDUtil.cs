@@ -77,14 +77,11 @@ namespace MeldeTor.WDL
 
         public bool BRIDATOZipCrypteDocumentGed(string fichierACrypter, string fichierDeSortie)
         {
-            return Essaie(() =>
+            return EcritCrypte(fichierDeSortie, flux =>
             {
-                MemoryStream flux = new MemoryStream();
                 using (ZipArchive zip = new ZipArchive(flux, ZipArchiveMode.Create))
                     zip.CreateEntryFromFile(fichierACrypter, Path.GetFileName(fichierACrypter));
-                File.WriteAllBytes(fichierDeSortie, Crypte(flux.ToArray(), m_sCle));
-                return true;
-            }, false);
+            });
         }
 
         public bool BRIDATODecrypteDezipDocumentGed(string fichierADecrypter, string fichierDecrypte)
@@ -99,13 +96,7 @@ namespace MeldeTor.WDL
 
         public bool BRIDATOZipCrypteRepertoireGed(string repertoireACrypter, string fichierDeSortie)
         {
-            return Essaie(() =>
-            {
-                MemoryStream flux = new MemoryStream();
-                ZipFile.CreateFromDirectory(repertoireACrypter, flux);
-                File.WriteAllBytes(fichierDeSortie, Crypte(flux.ToArray(), m_sCle));
-                return true;
-            }, false);
+            return EcritCrypte(fichierDeSortie, flux => ZipFile.CreateFromDirectory(repertoireACrypter, flux));
         }
 
         public bool BRIDATODeZipDeCrypteRepertoireGed(string fichierADecrypter, string repertoireDeSortie)
@@ -166,6 +157,18 @@ namespace MeldeTor.WDL
             return Essaie(() =>
             {
                 File.WriteAllBytes(psDestination, pTransformation(File.ReadAllBytes(psSource)));
+                return true;
+            }, false);
+        }
+
+        // Writes what pEcriture puts in a stream to psFichier, encrypted with the key.
+        private bool EcritCrypte(string psFichier, Action<Stream> pEcriture)
+        {
+            return Essaie(() =>
+            {
+                MemoryStream flux = new MemoryStream();
+                pEcriture(flux);
+                File.WriteAllBytes(psFichier, Crypte(flux.ToArray(), m_sCle));
                 return true;
             }, false);
         }
