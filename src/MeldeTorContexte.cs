@@ -7,12 +7,12 @@ namespace WL
     [System.Runtime.InteropServices.ComVisible(false)]
     internal class MeldeTorContexte
     {
-        private static object __Create0(LiaisonInstance liaison)
+        private static object CreeACDWDLocalisation(LiaisonInstance liaison)
         {
             return new ACDWDLocalisation(liaison);
         }
 
-        private static object __Create1(LiaisonInstance liaison)
+        private static object CreeACDWDUtil(LiaisonInstance liaison)
         {
             return new ACDWDUtil(liaison);
         }
@@ -25,8 +25,8 @@ namespace WL
             {
                 m_nContexte = LiaisonInstance.nInitWDL("", "MeldeTor.WDL", 0, -1);
                 // The factories let the runtime wrap its own instances in these classes.
-                LiaisonInstance.DeclareFactory(m_nContexte, "ACDWDLocalisation", new Factory(__Create0));
-                LiaisonInstance.DeclareFactory(m_nContexte, "ACDWDUtil", new Factory(__Create1));
+                LiaisonInstance.DeclareFactory(m_nContexte, "ACDWDLocalisation", new Factory(CreeACDWDLocalisation));
+                LiaisonInstance.DeclareFactory(m_nContexte, "ACDWDUtil", new Factory(CreeACDWDUtil));
             }
         }
         internal static int m_nContexte = -1;
