@@ -38,7 +38,7 @@ namespace WL
             LiaisonInstance.PrepareAppel();
             LiaisonInstance.AddParam(itype);
             LiaisonInstance.AddParam(scrypt);
-            LiaisonInstance.AppelMethodeStatique(MeldeTorContexte.m_nContexte, 1417486834302140582ul, 458752u, 1);
+            LiaisonInstance.AppelMethodeStatique(MeldeTorContexte.m_nContexte, 1417486834302140582ul, 0x070000u, 1);
 
             // Indexes follow AddParam order, and both ref arguments are overwritten with the
             // values the call leaves.
